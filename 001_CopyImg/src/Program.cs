@@ -9,7 +9,7 @@ namespace CopyImg
         {
             // File.Copy creates no folders, so the VELVEFEN\Img folder under the roaming
             // application data folder must already exist.
-            var config = string.Format("{0}\\VELVEFEN\\Img\\{1}",
+            var IOT = string.Format("{0}\\VELVEFEN\\Img\\{1}",
                 Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                 "IOT.gif");
             var IOT_Logo = string.Format("{0}\\VELVEFEN\\Img\\{1}",
@@ -49,7 +49,7 @@ namespace CopyImg
 
             // Copies run in order with overwrite on. The first missing source or absent
             // destination folder throws, ends the program and leaves the earlier copies in place.
-            File.Copy(filename, config, true);
+            File.Copy(filename, IOT, true);
             File.Copy(filename1, IOT_Logo, true);
             File.Copy(filename2, picPath1, true);
             File.Copy(filename3, picPath2, true);
